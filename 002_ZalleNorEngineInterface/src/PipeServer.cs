@@ -50,12 +50,18 @@ namespace ZalleNor.Engine.Interface
         /// </summary>
         public void BeginWaitForConnection()
         {
-            PipeSecurity pips = new PipeSecurity();
+            PipeSecurity pips = null;
 
-            PipeAccessRule pir = new PipeAccessRule("Users", PipeAccessRights.ReadData | PipeAccessRights.WriteData | PipeAccessRights.ReadAttributes | PipeAccessRights.WriteAttributes | PipeAccessRights.ReadExtendedAttributes
-                | PipeAccessRights.WriteExtendedAttributes | PipeAccessRights.CreateNewInstance | PipeAccessRights.ReadPermissions, AccessControlType.Allow);
+            // Windows pipe security can't be applied elsewhere, where the pipe opens without it.
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                pips = new PipeSecurity();
 
-            pips.AddAccessRule(pir);
+                PipeAccessRule pir = new PipeAccessRule("Users", PipeAccessRights.ReadData | PipeAccessRights.WriteData | PipeAccessRights.ReadAttributes | PipeAccessRights.WriteAttributes | PipeAccessRights.ReadExtendedAttributes
+                    | PipeAccessRights.WriteExtendedAttributes | PipeAccessRights.CreateNewInstance | PipeAccessRights.ReadPermissions, AccessControlType.Allow);
+
+                pips.AddAccessRule(pir);
+            }
 
             pipeServerStream = new NamedPipeServerStream(this.PipeName, PipeDirection.InOut, MAX_NUMBER_OF_SERVER, PipeTransmissionMode.Byte, PipeOptions.Asynchronous, IN_BUFFER_SIZE, OUT_BUFFER_SIZE, pips);
             pipeServerStream.BeginWaitForConnection(WaitForConnectionCallback, pipeServerStream);
@@ -69,9 +75,10 @@ namespace ZalleNor.Engine.Interface
         /// <param name="asyncResult">Bağlantı sonucu</param>
         public void WaitForConnectionCallback(IAsyncResult asyncResult)
         {
+            NamedPipeServerStream serverStream = (NamedPipeServerStream)asyncResult.AsyncState;
+
             try
             {
-                NamedPipeServerStream serverStream = (NamedPipeServerStream)asyncResult.AsyncState;
                 string message = string.Empty;
 
                 serverStream.EndWaitForConnection(asyncResult);
@@ -91,8 +98,15 @@ namespace ZalleNor.Engine.Interface
             }
             finally
             {
-                this.Close();
-                this.BeginWaitForConnection();
+                // Listens again only while this stream is still the server's, not after Close().
+                lock (this)
+                {
+                    if (serverStream == pipeServerStream)
+                    {
+                        this.Close();
+                        this.BeginWaitForConnection();
+                    }
+                }
             }
         }
 
@@ -110,16 +124,19 @@ namespace ZalleNor.Engine.Interface
         /// </summary>
         public void Close()
         {
-            if (pipeServerStream != null)
+            lock (this)
             {
-                if (pipeServerStream.IsConnected)
+                if (pipeServerStream != null)
                 {
-                    pipeServerStream.Disconnect();
-                }
+                    if (pipeServerStream.IsConnected)
+                    {
+                        pipeServerStream.Disconnect();
+                    }
 
-                pipeServerStream.Close();
-                pipeServerStream.Dispose();
-                pipeServerStream = null;
+                    pipeServerStream.Close();
+                    pipeServerStream.Dispose();
+                    pipeServerStream = null;
+                }
             }
         }
 
