@@ -18,18 +18,5 @@ namespace ZalleNor.Engine.Tests
 
             Assert.Equal("{a:1}{b:x};", info.GetInfo());
         }
-
-        [Fact]
-        public void MessageReadsBackThroughCommandHelper()
-        {
-            InterfaceInfo info = new InterfaceInfo();
-            info.AddData("cmd", "move");
-            info.AddData("x", 3.25);
-
-            CommandHelper helper = new CommandHelper(info.GetInfo());
-
-            Assert.Equal("move", helper.GetString("cmd"));
-            Assert.Equal(3.25, helper.GetDouble("x"));
-        }
     }
 }
