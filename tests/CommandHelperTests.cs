@@ -8,13 +8,14 @@ namespace ZalleNor.Engine.Tests
         [Fact]
         public void ReadsEachPairOfTheCommandLine()
         {
-            CommandHelper helper = new CommandHelper("{cmd:move}{x:3.5}{n:7};");
+            CommandHelper helper = new CommandHelper("{cmd:move}{x:3.5}{n:7}{at:12:30};");
 
-            Assert.Equal(3, helper.Count);
+            Assert.Equal(4, helper.Count);
             Assert.Equal("move", helper.GetString("cmd"));
             Assert.Equal("move", helper["cmd"]);
             Assert.Equal(3.5, helper.GetDouble("x"));
             Assert.Equal(7, helper.GetInt("n"));
+            Assert.Equal("12:30", helper["at"]);
         }
 
         [Fact]

@@ -30,6 +30,10 @@ namespace ZalleNor.Engine.Tests
 
             using (PipeClient client = new PipeClient(pipeName))
             {
+                Assert.True(client.SendMessage(new List<string> { "{cmd:wait};" }));
+                Assert.True(messages.TryTake(out received, 5000));
+                Assert.Equal("wait", new CommandHelper(received)["cmd"]);
+
                 Assert.True(client.SendMessage(new List<string> { "{cmd:stop};" }));
             }
 

@@ -58,7 +58,7 @@ namespace ZalleNor.Engine.Interface
                     tmpData = tmpData.Replace("{", string.Empty);
                     tmpData = tmpData.Replace("}", string.Empty);
 
-                    string[] items = tmpData.Split(':');
+                    string[] items = tmpData.Split(new char[] { ':' }, 2);
                     if (items.Length > 1)
                     {
                         this.AddData(items[0], items[1]);

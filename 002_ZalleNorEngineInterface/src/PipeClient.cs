@@ -113,12 +113,15 @@ namespace ZalleNor.Engine.Interface
             {
                 if (!pipeClient.IsConnected)
                 {
+                    // Each message goes on a connection of its own: the writer below closes the stream it used.
+                    pipeClient.Dispose();
+                    pipeClient = new NamedPipeClientStream(".", PipeName, PipeDirection.Out, PipeOptions.None, TokenImpersonationLevel.Identification);
                     pipeClient.Connect(500);
                 }
 
                 if (pipeClient.IsConnected)
                 {
-                    using (StreamWriter writer = new StreamWriter(pipeClient))
+                    using (StreamWriter writer = new StreamWriter(pipeClient, System.Text.Encoding.Default))
                     {
                         for (int line = 0; line < message.Count; line++)
                         {
