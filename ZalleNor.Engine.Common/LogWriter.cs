@@ -37,7 +37,6 @@ namespace ZalleNor.Engine.Common
 
         /// <summary>
         /// Writes the specified message.
-        /// @method LogWriter.Write
         /// </summary>
         /// <param name="message">message string.</param>
         public void Write(string message)

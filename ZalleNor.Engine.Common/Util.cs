@@ -6,7 +6,6 @@ namespace ZalleNor.Engine.Common
     {
         /// <summary>
         /// Tells whether the value is null or DBNull.
-        /// @method Util.IsDBNull
         /// </summary>
         /// <param name="value">value to check.</param>
         public static bool IsDBNull(object value)
@@ -16,7 +15,6 @@ namespace ZalleNor.Engine.Common
 
         /// <summary>
         /// Reads the number the value holds in the current culture, 0 when it holds none.
-        /// @method Util.ToDouble
         /// </summary>
         /// <param name="value">value to read.</param>
         public static double ToDouble(object value)
@@ -27,7 +25,6 @@ namespace ZalleNor.Engine.Common
 
         /// <summary>
         /// Reads the whole number the value holds in the current culture, 0 when it holds none.
-        /// @method Util.ToInt
         /// </summary>
         /// <param name="value">value to read.</param>
         public static int ToInt(object value)
