@@ -50,21 +50,21 @@ namespace ZalleNor.Engine.Interface
         /// </summary>
         public void BeginWaitForConnection()
         {
-            PipeSecurity pips = null;
+            PipeSecurity pipeSecurity = null;
 
             // Windows pipe security can't be applied elsewhere, where the pipe opens without it.
             if (Environment.OSVersion.Platform == PlatformID.Win32NT)
             {
-                pips = new PipeSecurity();
+                pipeSecurity = new PipeSecurity();
 
-                PipeAccessRule pir = new PipeAccessRule(new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null), PipeAccessRights.ReadData | PipeAccessRights.WriteData | PipeAccessRights.ReadAttributes | PipeAccessRights.WriteAttributes | PipeAccessRights.ReadExtendedAttributes
+                PipeAccessRule usersRule = new PipeAccessRule(new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null), PipeAccessRights.ReadData | PipeAccessRights.WriteData | PipeAccessRights.ReadAttributes | PipeAccessRights.WriteAttributes | PipeAccessRights.ReadExtendedAttributes
                     | PipeAccessRights.WriteExtendedAttributes | PipeAccessRights.ReadPermissions, AccessControlType.Allow);
 
-                pips.AddAccessRule(pir);
-                pips.AddAccessRule(new PipeAccessRule(WindowsIdentity.GetCurrent().User, PipeAccessRights.FullControl, AccessControlType.Allow));
+                pipeSecurity.AddAccessRule(usersRule);
+                pipeSecurity.AddAccessRule(new PipeAccessRule(WindowsIdentity.GetCurrent().User, PipeAccessRights.FullControl, AccessControlType.Allow));
             }
 
-            pipeServerStream = new NamedPipeServerStream(this.PipeName, PipeDirection.InOut, MAX_NUMBER_OF_SERVER, PipeTransmissionMode.Byte, PipeOptions.Asynchronous, IN_BUFFER_SIZE, OUT_BUFFER_SIZE, pips);
+            pipeServerStream = new NamedPipeServerStream(this.PipeName, PipeDirection.InOut, MAX_NUMBER_OF_SERVER, PipeTransmissionMode.Byte, PipeOptions.Asynchronous, IN_BUFFER_SIZE, OUT_BUFFER_SIZE, pipeSecurity);
             pipeServerStream.BeginWaitForConnection(WaitForConnectionCallback, pipeServerStream);
         }
 
