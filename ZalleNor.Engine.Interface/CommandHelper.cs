@@ -127,9 +127,7 @@ namespace ZalleNor.Engine.Interface
         /// <returns></returns>
         public double GetDouble(string key)
         {
-            string value = GetString(key);
-
-            return Util.ToDouble(value);
+            return Util.ToDouble(GetString(key));
         }
 
         /// <summary>
@@ -139,9 +137,7 @@ namespace ZalleNor.Engine.Interface
         /// <returns></returns>
         public int GetInt(string key)
         {
-            string value = GetString(key);
-
-            return Util.ToInt(value);
+            return Util.ToInt(GetString(key));
         }
     }
 }
